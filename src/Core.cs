@@ -102,8 +102,7 @@ public class Core : MonoBehaviour {
 
 	#region LoadingShortcut
 	public static void GoToMainMenu() {
-		// Loads the first entry of IdxMenus, not the IdxMenu scene.
-		GamesceneManager.LoadMenu(0);
+		GamesceneManager.LoadMenu();
 	}
 	#endregion
 }

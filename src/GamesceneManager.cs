@@ -74,9 +74,7 @@ public class GamesceneManager : MonoBehaviour {
 	public static void LoadMode(int i) {
 		LoadingScreen.StartLoad();
 
-		// Re-enables this manager so Update runs. Unlike the other loaders, it does not set
-		// isLoading, so the loading screen stays up.
-		Instance.enabled = true;
+		Instance.isLoading = true;
 		if (i < 0 || i >= Instance.IdxModes.Length) {
 			// An out-of-range index returns with the loading screen already shown.
 			return;
