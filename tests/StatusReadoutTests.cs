@@ -1,0 +1,40 @@
+using UnityEngine;
+using Xunit;
+
+public class StatusReadoutTests {
+	[Fact]
+	public void ReadoutIsDrawnAtTheViewportPointShrinksWithDistanceAndIsRebuilt() {
+		Host.Reset();
+		new GameObject("Camera").AddComponent<Camera>();
+		StatusReadout readout = new GameObject("Crate").AddComponent<StatusReadout>();
+		readout.text = "Crate";
+		readout.transform.position = new Vector3(0, 0, 10);
+		Host.Frame();
+		GUIText label = readout.textComp;
+		Assert.Equal("Crate", label.text);
+		Assert.Equal(new Vector3(0.5f, 0.5f, 10), label.transform.position);
+		Assert.Equal(13, label.fontSize);
+
+		readout.transform.position = new Vector3(0, 0, 750);
+		Host.Frame();
+		Assert.Equal(3, label.fontSize);
+		readout.transform.position = new Vector3(0, 0, 2000);
+		Host.Frame();
+		Assert.Equal(1, label.fontSize);
+
+		readout.text = "Moved";
+		readout.setValues = true;
+		Host.Frame();
+		Assert.Equal("Moved", label.text);
+		Assert.False(readout.setValues);
+
+		readout.text = "Rebuilt";
+		readout.Create();
+		Host.Frame();
+		Assert.False(label);
+		Assert.Equal("Rebuilt", Assert.Single(Host.Find<GUIText>()).text);
+		readout.Destroy();
+		Host.Frame();
+		Assert.Empty(Host.Find<GUIText>());
+	}
+}
