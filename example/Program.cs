@@ -22,22 +22,25 @@ public static class Program {
 
 			for (int n = int.Parse(parts[0]); n > 0; --n) {
 				Host.Frame(held);
-				string shown = Shown();
-				// A line when the screen changes, and one each second of game time.
+				string shown = Host.scene + " | " + Texts();
+				// A line when the scene or the texts change, and one each second of game time.
 				if (shown != shownBefore || Host.frames % 50 == 0)
-					output.WriteLine("{0,6:F2}s {1}{2}", Host.frames * Time.deltaTime, shown, Level());
+					output.WriteLine("{0,6:F2}s splash {1} scene {2}{3}", Host.frames * Time.deltaTime, Splash(), shown, Level());
 				shownBefore = shown;
 			}
 		}
 	}
 
-	static string Shown() {
+	static string Texts() {
 		List<string> texts = new List<string>(Host.drawn);
 		foreach (GUIText t in Host.Find<GUIText>())
 			if (t.enabled) texts.Add("'" + t.text + "' size " + t.fontSize);
+		return string.Join(" ", texts);
+	}
+
+	static string Splash() {
 		SplashScreen splash = SplashScreen.GetInstance();
-		string alpha = splash ? splash.GetComponent<GUITexture>().color.a.ToString("F2") : "-";
-		return "scene " + Host.scene + " splash " + alpha + " | " + string.Join(" ", texts);
+		return splash ? splash.GetComponent<GUITexture>().color.a.ToString("F2") : "-";
 	}
 
 	static string Level() {

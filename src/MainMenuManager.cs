@@ -32,7 +32,7 @@ public class MainMenuManager : MonoBehaviour {
 
 		for (int i = 0; i < scenes.IdxLevels.Length; ++i, row.y += 30) {
 			// Each level shows its preview beside its button when the cache holds one.
-			if (previews && i < previews.cache.Count && previews.cache[i])
+			if (i < previews.cache.Count && previews.cache[i])
 				GUI.DrawTexture(new Rect(row.x + row.width + 10, row.y, row.height, row.height), previews.cache[i]);
 			if (GUI.Button(row, "Level " + (i + 1))) Load(GamesceneManager.Actions.LoadLevel, i);
 		}

@@ -6,18 +6,18 @@ public class BootTests {
 	[Fact]
 	public void TheExampleBootsToTheMenuEntersALevelAndQuitsBack() {
 		string[] lines = Game.session;
-		Assert.Contains("scene 0 splash 0.00 | 'Loading... '", lines[0]);
+		Assert.Contains("splash 0.00 scene 0 | 'Loading... '", lines[0]);
 		// The menu shows only once a key has faded the splash out.
 		int menu = Array.FindIndex(lines, l => l.Contains("[Level 1]"));
 		Assert.StartsWith(" 10.", lines[menu]);
-		Assert.Contains("scene 2 splash 0.00 | [Player 1] [Player 2] <Level 1 preview> [Level 1] [Mode 1]", lines[menu]);
+		Assert.Contains("splash 0.00 scene 2 | [Player 1] [Player 2] <Level 1 preview> [Level 1] [Mode 1]", lines[menu]);
 		int level = Array.FindIndex(lines, l => l.Contains("scene 3"));
 		Assert.Contains("'Player 2'", lines[level]);
 		int quitting = Array.FindIndex(lines, l => l.Contains("Quitting in 1.0 seconds."));
 		Assert.True(quitting > level);
 		int back = Array.FindIndex(lines, quitting, l => l.Contains("scene 2"));
 		Assert.DoesNotContain("[Level 1]", lines[back]);
-		Assert.Contains("scene 2 splash 0.00 | [Player 1]", lines[lines.Length - 2]);
+		Assert.Contains("splash 0.00 scene 2 | [Player 1]", lines[lines.Length - 2]);
 	}
 
 	[Fact]

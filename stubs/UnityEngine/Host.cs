@@ -10,6 +10,7 @@ namespace UnityEngine {
 		internal static List<Object> destroyed = new List<Object>();
 		internal static HashSet<string> held = new HashSet<string>(), heldBefore = new HashSet<string>();
 		internal static int pendingScene = -1;
+		static HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
 		static Dictionary<int, Action> builders = new Dictionary<int, Action>();
 		static List<Component> asleep;
 
@@ -41,6 +42,7 @@ namespace UnityEngine {
 		/// Starts a new play session with no objects left.
 		public static void Reset() {
 			foreach (GameObject g in objects.ToArray()) Remove(g);
+			started.Clear();
 			pendingScene = scene = -1;
 			frames = 0;
 			held.Clear();
@@ -78,10 +80,10 @@ namespace UnityEngine {
 			for (bool again = true; again;) {
 				again = false;
 				foreach (MonoBehaviour b in Find<MonoBehaviour>())
-					if (!b.started && b.enabled) { b.started = again = true; Call(b, "Start"); }
+					if (b.enabled && started.Add(b)) { again = true; Call(b, "Start"); }
 			}
 			foreach (MonoBehaviour b in Find<MonoBehaviour>())
-				if (b.started && b.enabled && b) Call(b, method);
+				if (started.Contains(b) && b.enabled && b) Call(b, method);
 		}
 
 		static void Call(object target, string method) {

@@ -117,9 +117,7 @@ namespace UnityEngine {
 		public bool enabled = true;
 	}
 
-	public class MonoBehaviour : Behaviour {
-		internal bool started;
-	}
+	public class MonoBehaviour : Behaviour {}
 
 	/// Keeps world values: moving a parent does not move its children.
 	public class Transform : Component {
