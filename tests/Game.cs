@@ -24,11 +24,16 @@ static class Game {
 		Host.Frame();
 	}
 
-	/// Goes from the core scene through the menu into a level, as a player does.
-	public static void StartLevel(string level = "Level 1") {
+	/// Loads the menu as the boot step does, with the menu still hidden.
+	public static void StartMenu() {
 		StartCore();
 		Core.GoToMainMenu();
 		Host.Frame();
+	}
+
+	/// Goes from the core scene through the menu into a level, as a player does.
+	public static void StartLevel(string level = "Level 1") {
+		StartMenu();
 		MainMenuManager.Enable();
 		Frames(1, "Player 2");
 		Frames(1, level);

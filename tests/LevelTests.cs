@@ -9,9 +9,7 @@ public class LevelTests {
 
 	[Fact]
 	public void TheMenuStartsALevelWithTheChosenPlayer() {
-		Game.StartCore();
-		Core.GoToMainMenu();
-		Host.Frame();
+		Game.StartMenu();
 		Assert.Empty(Host.drawn);
 		MainMenuManager.Enable();
 		Game.Frames(1, "Player 2");
