@@ -31,8 +31,8 @@ public class StatusReadout : MonoBehaviour
 		textObject.AddComponent<GUIText>();
 		textObject.transform.parent = transform;
 		textComp = textObject.GetComponent<GUIText>();
-		// Relies on the default font of a new GUIText, and shares that font's material.
-		textComp.material = textComp.font.material;
+		// Relies on the default font of a new GUIText, and takes a copy of that font's material.
+		textComp.material = new Material(textComp.font.material);
 		
 		textComp.alignment = textAlignment;
 		textComp.fontStyle = fontStyle;
@@ -52,6 +52,8 @@ public class StatusReadout : MonoBehaviour
 			// frame.
 			Vector3 screenPosition = Camera.main.WorldToViewportPoint(transform.transform.position);
 			textObject.transform.position = screenPosition;
+			// A point behind the camera has a negative depth, and its text is hidden.
+			textComp.enabled = screenPosition.z >= 0;
 			
 			float dist = Vector3.Distance(transform.position, Camera.main.transform.position);
 			// Size is clamped to at least 1, so text shrinks with distance but never fully
@@ -91,8 +93,7 @@ public class StatusReadout : MonoBehaviour
     {
         if (textComp != null) 
 		{
-            // Sets the colour on the shared font material, so it also changes other text that uses
-            // the same material.
+            // Sets the colour on this text's own copy of the font material.
             textComp.material.color = color;
 		}
     }

@@ -9,14 +9,24 @@ public class StatusReadoutTests {
 		StatusReadout readout = new GameObject("Crate").AddComponent<StatusReadout>();
 		readout.text = "Crate";
 		readout.transform.position = new Vector3(0, 0, 10);
+		StatusReadout other = new GameObject("Other").AddComponent<StatusReadout>();
+		other.color = new Color(1, 0, 0, 1);
 		Host.Frame();
 		GUIText label = readout.textComp;
 		Assert.Equal("Crate", label.text);
 		Assert.Equal(new Vector3(0.5f, 0.5f, 10), label.transform.position);
 		Assert.Equal(13, label.fontSize);
+		// Each readout shows its own colour.
+		Assert.Equal(readout.color, label.material.color);
+		Assert.Equal(other.color, other.textComp.material.color);
 
+		// A point behind the camera is hidden until it is in front again.
+		readout.transform.position = new Vector3(0, 0, -10);
+		Host.Frame();
+		Assert.False(label.enabled);
 		readout.transform.position = new Vector3(0, 0, 750);
 		Host.Frame();
+		Assert.True(label.enabled);
 		Assert.Equal(3, label.fontSize);
 		readout.transform.position = new Vector3(0, 0, 2000);
 		Host.Frame();
@@ -32,9 +42,9 @@ public class StatusReadoutTests {
 		readout.Create();
 		Host.Frame();
 		Assert.False(label);
-		Assert.Equal("Rebuilt", Assert.Single(Host.Find<GUIText>()).text);
+		Assert.Contains(Host.Find<GUIText>(), t => t.text == "Rebuilt");
 		readout.Destroy();
 		Host.Frame();
-		Assert.Empty(Host.Find<GUIText>());
+		Assert.Single(Host.Find<GUIText>());
 	}
 }

@@ -22,7 +22,8 @@ namespace UnityEngine {
 
 	public class GUIText : Behaviour {
 		public string text = "";
-		public Font font = new Font();
+		// A new GUIText uses the one default font, shared by all texts.
+		public Font font = Font.builtin;
 		public Material material;
 		public TextAlignment alignment;
 		public FontStyle fontStyle;
@@ -32,11 +33,16 @@ namespace UnityEngine {
 	}
 
 	public class Font : Object {
+		internal static readonly Font builtin = new Font();
 		public Material material = new Material();
 	}
 
 	public class Material : Object {
 		public Color color;
+
+		public Material() {}
+
+		public Material(Material source) { color = source.color; }
 	}
 
 	public class Texture2D : Object {}
