@@ -19,6 +19,7 @@ public class StatusReadoutTests {
 		// Each readout shows its own colour.
 		Assert.Equal(readout.color, label.material.color);
 		Assert.Equal(other.color, other.textComp.material.color);
+		other.Destroy();
 
 		// A point behind the camera is hidden until it is in front again.
 		readout.transform.position = new Vector3(0, 0, -10);
@@ -42,9 +43,9 @@ public class StatusReadoutTests {
 		readout.Create();
 		Host.Frame();
 		Assert.False(label);
-		Assert.Contains(Host.Find<GUIText>(), t => t.text == "Rebuilt");
+		Assert.Equal("Rebuilt", Assert.Single(Host.Find<GUIText>()).text);
 		readout.Destroy();
 		Host.Frame();
-		Assert.Single(Host.Find<GUIText>());
+		Assert.Empty(Host.Find<GUIText>());
 	}
 }
