@@ -148,9 +148,9 @@ public class SplashScreen : MonoBehaviour {
 		
 		// A negative half-size inset centres the square on the viewport position (0.5, 0.5).
 		// Example: an 800-pixel side gives 640 pixels and an offset of -320.
-		int offset = Mathf.CeilToInt((float) -sizeFinal * 0.5f);
+		int offset = Mathf.CeilToInt(-sizeFinal * 0.5f);
 		
-		splashRect = new Rect((float) offset, (float) offset, (float) sizeFinal, (float) sizeFinal); 
+		splashRect = new Rect(offset, offset, sizeFinal, sizeFinal); 
 		
 		GetComponent<GUITexture>().pixelInset = splashRect;
 		

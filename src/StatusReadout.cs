@@ -50,7 +50,7 @@ public class StatusReadout : MonoBehaviour
 		{
 			// GUIText positions are in viewport space, so the world position is converted every
 			// frame.
-			Vector3 screenPosition = Camera.main.WorldToViewportPoint(transform.transform.position);
+			Vector3 screenPosition = Camera.main.WorldToViewportPoint(transform.position);
 			textObject.transform.position = screenPosition;
 			// A point behind the camera has a negative depth, and its text is hidden.
 			textComp.enabled = screenPosition.z >= 0;
