@@ -8,7 +8,7 @@ public static class MathHelper {
 	/// Takes the distance first and the range second, so every falloff below reads x as distance
 	/// and y as range.
 	/// </summary>
-	private delegate float FalloffFunction(float Falloff_Distance, float Value);
+	private delegate float FalloffFunction(float Falloff_Distance, float Falloff_Range);
 	
 	private static Dictionary<Falloff, FalloffFunction> FalloffFunctions = new Dictionary<Falloff, FalloffFunction>() {
 		{ Falloff.Logarithmic, Logarithmic },
@@ -66,7 +66,7 @@ public static class MathHelper {
 		return Mathf.Max((x < y) ? Mathf.Cos(x) : 0, 0);
 	}
 
-	/// Mathematc function taking in three parameters: two floating point values and an enumerated value
+	/// Mathematical function taking in three parameters: two floating point values and an enumerated value
 	/// describing the modification function. One is defined as the value to modify. The other is defined
 	/// as the value to modify with.
 
