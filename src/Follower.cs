@@ -16,7 +16,8 @@ public class Follower : MonoBehaviour
 			// removed.
 			return followerInstances.ToArray();
 		}
-	}	public GameObject target;
+	}
+	public GameObject target;
 	public Vector3 offset;
 
 	public bool lookAt;
