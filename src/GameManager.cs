@@ -127,11 +127,9 @@ public class GameManager : MonoBehaviour
 	}
 
 	void TrackPlayer() {
-		Vector3 playerVelocity = Player.velocity;
-
 		// Only vertical speed counts. Example: a speed of 20 with a step of 0.02 gives 0.4 units
 		// fallen, which queues 0.2 obstacles at the rate of 0.5.
-		float distance = Mathf.Abs(playerVelocity.y * Time.fixedDeltaTime);
+		float distance = Mathf.Abs(Player.velocity.y * Time.fixedDeltaTime);
 		player_distanceFallen += distance;
 
 		obstaclesToSpawn += obstaclesToSpawnPerUnitFallen * distance;
@@ -169,16 +167,14 @@ public class GameManager : MonoBehaviour
 			if (randomPrefab) {
 				Vector2 randomCircleVec = Random.insideUnitCircle;
 
-				Vector3 gameScaleVec = Vector3.one * gameRadius * 0.5f;
-				gameScaleVec.x *= randomCircleVec.x; gameScaleVec.z *= randomCircleVec.y;
+				Vector3 spawnPosition = Vector3.one * gameRadius * 0.5f;
+				spawnPosition.x *= randomCircleVec.x; spawnPosition.z *= randomCircleVec.y;
 				// Spawn points are whole-unit positions within half the game radius, at fog
 				// distance below the player.
-				gameScaleVec.x = Mathf.Ceil(gameScaleVec.x); gameScaleVec.z = Mathf.Ceil(gameScaleVec.z);
-				gameScaleVec.y = Mathf.Ceil(Player.position.y - fogDistance);
+				spawnPosition.x = Mathf.Ceil(spawnPosition.x); spawnPosition.z = Mathf.Ceil(spawnPosition.z);
+				spawnPosition.y = Mathf.Ceil(Player.position.y - fogDistance);
 
-				Quaternion randomRotation = Quaternion.identity;
-
-				GameObject newObject = (GameObject)Instantiate(randomPrefab, gameScaleVec, randomRotation);
+				GameObject newObject = (GameObject)Instantiate(randomPrefab, spawnPosition, Quaternion.identity);
 				spawnedObjects.Add(newObject);
 				InfinityManager.Add(newObject.transform);
 			}
