@@ -86,10 +86,10 @@ namespace UnityEngine {
 			copy.transform.localScale = transform.localScale;
 			foreach (Component c in components) {
 				if (c is Transform) continue;
-				Component k = copy.Attach(c.GetType());
+				Component copied = copy.Attach(c.GetType());
 				for (Type t = c.GetType(); t != typeof(Component); t = t.BaseType)
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						f.SetValue(k, f.GetValue(c));
+						f.SetValue(copied, f.GetValue(c));
 			}
 			foreach (Transform child in transform.children) {
 				GameObject childCopy = child.gameObject.Copy();
