@@ -30,11 +30,11 @@ public class Core : MonoBehaviour {
 
 	/// To attach objects to Core object.
 
-	public static void Attach(MonoBehaviour x)
+	public static void Attach(MonoBehaviour behaviour)
 	{
 		if (Instance != null)
 		{
-			x.transform.parent = Instance.transform;
+			behaviour.transform.parent = Instance.transform;
 		}
 	}
 	
